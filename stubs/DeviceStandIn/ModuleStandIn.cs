@@ -104,7 +104,6 @@ namespace DeviceStandIn
         void HandleUnicast(Module module, string text, EndPoint sender)
         {
             string command = text.TrimEnd('\r');
-            Console.WriteLine("module " + module.MACAddress + " at " + module.Address + " received: " + command.Replace("\t", " "));
             if (command == "DeviceDisableIdent\t" + module.MACAddress)
             {
                 module.Ident = false;
@@ -117,6 +116,7 @@ namespace DeviceStandIn
             }
             else
             {
+                Console.WriteLine("module " + module.MACAddress + " at " + module.Address + " received: " + command);
                 Reply(module, sender, command + ": OK from " + module.SerialNumber + "\r\n");
             }
         }
