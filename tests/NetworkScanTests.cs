@@ -120,7 +120,7 @@ namespace Tests
                     () => Ui.FillAddButtonForm("Status", "STATUS", "0"),
                     () => panel.Controls.Count == 1 && Ui.Mouse(panel, "OnMouseClick", MouseButtons.Left),
                     () => Ui.FillAddButtonForm("Ping", "PING", "500"),
-                    () => panel.Controls.Count == 2 && Ui.Click(Ui.Shown<ScanForm>(), panel.Controls[0].Name = "btnStatus"),
+                    () => panel.Controls.Count == 2 && Ui.Click((Button)panel.Controls[0]),
                     () => (trace = Ui.Find<TextBox>(Ui.Shown<ScanForm>(), "txbTrace").Text).Length > 0,
                     () => Ui.Mouse(panel.Controls[0], "OnMouseUp", MouseButtons.Right),
                     () => Ui.Shown<AddButtonForm>() != null && Ui.Click(Ui.Shown<AddButtonForm>(), "btnDelete"),

@@ -39,7 +39,12 @@ namespace Tests
         /// <summary> Clicks later from the message loop, so a dialog the click opens does not block the timer </summary>
         public static bool Click(Form form, string name)
         {
-            form.BeginInvoke((Action)Find<Button>(form, name).PerformClick);
+            return Click(Find<Button>(form, name));
+        }
+
+        public static bool Click(Button button)
+        {
+            button.BeginInvoke((Action)button.PerformClick);
             return true;
         }
 
