@@ -49,6 +49,7 @@ namespace Tests
             ipv6.DecodeBroadcastData(data, IPAddress.IPv6Loopback, IPAddress.IPv6Loopback);
             Assert.True(ipv6.SupportsIPv6);
             Assert.Equal("::1", ipv6.IPv6Address);
+            Assert.False(ipv6.ErrorInScan);
         }
 
         [Fact]

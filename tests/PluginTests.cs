@@ -45,6 +45,10 @@ namespace Tests
                 Ui.Drive(() => Ui.Select(Ui.Shown<ScanForm>(), "127.0.0.3"), () => Ui.Click(Ui.Shown<ScanForm>(), "btnOK"));
                 Assert.Equal("", GateSystem.FunctionScan(new IMalNode[] { gate, new MemoryNode("Gate") }));
                 Assert.Equal(2130706435u, gate.Parameters["intIpAddress"]);
+
+                Ui.Drive(() => Ui.Click(Ui.Shown<ScanForm>(), "btnCancel"));
+                Assert.Equal("No device found!", GateSystem.FunctionScan(new IMalNode[] { gate }));
+                Assert.Equal(2130706435u, gate.Parameters["intIpAddress"]);
             }
         }
 

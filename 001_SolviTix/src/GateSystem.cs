@@ -40,8 +40,9 @@ namespace SolviTix
         {
             global::NetworkScan.NetworkScan scanner = new global::NetworkScan.NetworkScan(200, 0);
 
-            // An empty scan result makes the indexing below throw instead of returning.
+            // An empty scan result is returned as an error text.
             List<Device> scanResult = scanner.GetDevices();
+            if (scanResult.Count == 0) return "No device found!";
 
             // parses ip adress (first devices)
             var address = System.Net.IPAddress.Parse(scanResult[0].IPv4Address).GetAddressBytes();

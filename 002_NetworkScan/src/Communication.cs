@@ -154,9 +154,10 @@ namespace NetworkScan
             client.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 
             IPAddress ipAddress = null;
-            // Returns null when the address text stored on the device does not parse.
+            // Closes the client and returns null when the address text stored on the device does not parse.
             if (!IPAddress.TryParse(ip, out ipAddress))
             {
+                client.Close();
                 return null;
             }
 
@@ -413,6 +414,7 @@ namespace NetworkScan
             }
             catch
             {
+                client.Close();
                 return string.Empty;
             }
 

@@ -134,10 +134,10 @@ namespace NetworkScan
                 {
                     this.AppVersion = s.Remove(0, 10);
                 }
-                // 18 is exactly the length of the tag itself.
+                // Eighteen-letter tag plus one character gives 19.
                 if (s.StartsWith("EXTRS232PPPSTATIPA"))
                 {
-                    this.RS232IPAddress = s.Remove(0, 18);
+                    this.RS232IPAddress = s.Remove(0, 19);
                 }
                 if (s.StartsWith("MID"))
                 {
@@ -145,13 +145,13 @@ namespace NetworkScan
                 }
                 if (s.StartsWith("EXTRS485PPPSTATIPA"))
                 {
-                    this.RS485IPAdress = s.Remove(0, 18).TrimEnd(new char[]{'\0'});
+                    this.RS485IPAdress = s.Remove(0, 19).TrimEnd(new char[]{'\0'});
                 }
             }
 
-            // The sender address must match the reported IPA text. A missing IPA field also sets
+            // An IPv4 sender address must match the reported IPA text. A missing IPA field also sets
             // the flag, since Equals(null) is false.
-            if (!ipAddress.ToString().Equals(IPv4Address))
+            if (!SupportsIPv6 && !ipAddress.ToString().Equals(IPv4Address))
             {
                 ErrorInScan = true;
             }

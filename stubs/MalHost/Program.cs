@@ -45,8 +45,9 @@ namespace MalHost
             Console.WriteLine("Function Scan: choose a module in the scan dialog");
             try
             {
-                Console.WriteLine("FunctionScan returned \"" + GateSystem.FunctionScan(gates.ToArray()) + "\"");
-                Console.WriteLine("first Gate system: intIpAddress " + Address((MemoryNode)gates[0]));
+                string error = GateSystem.FunctionScan(gates.ToArray());
+                Console.WriteLine("FunctionScan returned \"" + error + "\"");
+                if (error.Length == 0) Console.WriteLine("first Gate system: intIpAddress " + Address((MemoryNode)gates[0]));
             }
             catch (Exception e)
             {
