@@ -18,7 +18,7 @@ case "${1:-}" in
         runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
         # the auto-hit buttons the tests save go to a folder of their own
         run="env XDG_CONFIG_HOME=$(mktemp -d) mono $runner tests/$bin/Tests.dll -parallel none"; modules="" ;;
-    example) run="mono 002_NetworkScan/example/$bin/NetworkScanExample.exe ${2:-200} ${3:-0}" ;;
+    example) run="mono NetworkScanExample/$bin/NetworkScanExample.exe ${2:-200} ${3:-0}" ;;
     host) run="mono stubs/MalHost/$bin/MalHost.exe" ;;
     *) echo "usage: bash run.sh test | example [timeout] [privilege] | host" >&2; exit 2 ;;
 esac

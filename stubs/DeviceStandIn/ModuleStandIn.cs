@@ -1,4 +1,4 @@
-// STAND-IN for the network modules (devices) that 002_NetworkScan talks to. It is no device: it
+// STAND-IN for the network modules (devices) that NetworkScan talks to. It is no device: it
 // plays one or more modules that answer the UDP text protocol of Communication.cs on port 5565.
 using System;
 using System.Collections.Generic;

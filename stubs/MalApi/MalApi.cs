@@ -1,5 +1,5 @@
 // STAND-IN: the acquisition host's MAL API is not to be had. These are only the members that
-// the plug-in in 001_SolviTix implements or calls, so that it builds and runs outside the host.
+// the plug-in in SolviTix implements or calls, so that it builds and runs outside the host.
 using System.Collections.Generic;
 
 namespace IPETRONIK.Shared.Types

@@ -1,5 +1,5 @@
 // STAND-IN for the acquisition host program: it is not rebuilt. This start does the host's part
-// for the plug-in in 001_SolviTix, on the MAL API stand-in, and no more.
+// for the plug-in in SolviTix, on the MAL API stand-in, and no more.
 using System;
 using System.Collections.Generic;
 using System.Net;
