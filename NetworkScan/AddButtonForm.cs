@@ -49,11 +49,10 @@ namespace NetworkScan
         /// </summary> 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            int err;
+            int autoHitInterval;
 
-            // err receives the interval in ms. Any integer text passes, including zero and
-            // negative values.
-            if (!int.TryParse(txbAutoHit.Text, out err))
+            // The interval is in ms. Any integer text passes, including zero and negative values.
+            if (!int.TryParse(txbAutoHit.Text, out autoHitInterval))
             {
                 MessageBox.Show("Please enter a valid Auto Hit Interval!", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 txbAutoHit.Focus();
@@ -75,7 +74,7 @@ namespace NetworkScan
             }
 
             // AHButton stays null unless every check above passed and the result is OK.
-            AHButton = new AutoHitButton { BtnText = txbText.Text, Command = txbCommand.Text, AutoHitInterval = err };
+            AHButton = new AutoHitButton { BtnText = txbText.Text, Command = txbCommand.Text, AutoHitInterval = autoHitInterval };
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.Close();
         }

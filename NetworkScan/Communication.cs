@@ -61,9 +61,9 @@ namespace NetworkScan
 
             if(address.AddressFamily.Equals(AddressFamily.InterNetworkV6))
             {
-                IPAddress mclocaladress = IPAddress.Parse("FF12::12");
-                sendPoint = new IPEndPoint(mclocaladress, _communicationPort);
-                client.JoinMulticastGroup(mclocaladress);
+                IPAddress groupAddress = IPAddress.Parse("FF12::12");
+                sendPoint = new IPEndPoint(groupAddress, _communicationPort);
+                client.JoinMulticastGroup(groupAddress);
             }
             else
             {
@@ -176,10 +176,7 @@ namespace NetworkScan
         {
             // Probes every local address of the chosen family. Each adapter gets up to 10 rounds,
             // and the result is reduced to one device per MAC address.
-            IPAddress[] localIPs;
-            IPHostEntry host;
-            host = Dns.GetHostEntry(Dns.GetHostName());
-            localIPs = host.AddressList;
+            IPAddress[] localIPs = Dns.GetHostEntry(Dns.GetHostName()).AddressList;
             EndPoint clientEp;
             IPEndPoint broadcastEndpoint;
             int adapterIndex = 0;
@@ -244,22 +241,22 @@ namespace NetworkScan
                         // A round ends only after two empty polls in a row with a sleep of
                         // _timeout ms between them. Each datagram resets this, so with a timeout
                         // of 500 a round needs at least 500 ms of silence to finish.
-                        bool breakwithbreak = false;
+                        bool previousPollEmpty = false;
                         // Wait until no more devices send something back or a “Timeout” is reached 
                         while (true)
                         {
                             if (socketClientBroadcast.Available == 0)
                             {
-                                if (breakwithbreak) break;
+                                if (previousPollEmpty) break;
                                 else
                                 {
-                                    breakwithbreak = true;
+                                    previousPollEmpty = true;
                                     System.Threading.Thread.Sleep(_timeout);
                                 }
                             }
                             else
                             {
-                                breakwithbreak = false;
+                                previousPollEmpty = false;
 
                                 // The buffer is sized to all queued bytes, so one datagram always
                                 // fits. Only one datagram is read per pass, and any unused tail
